@@ -411,7 +411,7 @@ namespace BrisaTia
 
         public static string[] GetSpecificApplications(int productVersion)
         {
-            string regkeyPath = @"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion + @"\App\";
+            string regkeyPath = @"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion + @"\App";
             
             RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regkeyPath);
             if (regKey == null)
@@ -435,7 +435,7 @@ namespace BrisaTia
 
         public static void DeleteSpecificApplication(int productVersion, string applicationName)
         {
-            RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion + @"\App\", true);
+            RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion + @"\App", true);
 
             if (regKey != null)
             {

@@ -1,0 +1,12 @@
+namespace CustomLogger
+{
+    public interface ILogger
+    {
+        void Error(string message);
+    }
+
+    public enum LoggerType
+    {
+        CSV_File
+    }
+}
