@@ -93,11 +93,11 @@ namespace PelsaZa.Custom_Panel
                     // An empty box is saved as "0", and the box itself is updated to show it.
                     if (String.IsNullOrEmpty(textBoxBreakMinutes.Text))
                         textBoxBreakMinutes.Text = "0";
-                    regKey.SetValue("CheckBreakReminder", checkBoxBreakReminder.Checked ? 1 : 0, RegistryValueKind.String);
+                    regKey.SetValue("CheckBreakReminder", checkBoxBreakReminder.Checked ? "1" : "0", RegistryValueKind.String);
                     regKey.SetValue("EditBreakTime", textBoxBreakMinutes.Text, RegistryValueKind.String);
-                    regKey.SetValue("RadioBreakVisualAlert", checkBoxBreakVisualAlert.Checked ? 1 : 0,
+                    regKey.SetValue("RadioBreakVisualAlert", checkBoxBreakVisualAlert.Checked ? "1" : "0",
                                     RegistryValueKind.String);
-                    regKey.SetValue("RadioBreakAudioAlert", checkBoxBreakAudioAlert.Checked ? 1 : 0,
+                    regKey.SetValue("RadioBreakAudioAlert", checkBoxBreakAudioAlert.Checked ? "1" : "0",
                                     RegistryValueKind.String);
                     // SelectedItem is either a bare file name or a full path from Browse.
                     // PlayWavFile handles both.
@@ -105,11 +105,11 @@ namespace PelsaZa.Custom_Panel
                                     RegistryValueKind.String);
                     if (String.IsNullOrEmpty(textBoxResumeMinutes.Text))
                         textBoxResumeMinutes.Text = "0";
-                    regKey.SetValue("CheckResumeReminder", checkBoxResumeReminder.Checked ? 1 : 0, RegistryValueKind.String);
+                    regKey.SetValue("CheckResumeReminder", checkBoxResumeReminder.Checked ? "1" : "0", RegistryValueKind.String);
                     regKey.SetValue("EditResumeTime", textBoxResumeMinutes.Text, RegistryValueKind.String);
-                    regKey.SetValue("RadioResumeVisualAlert", checkBoxResumeVisualAlert.Checked ? 1 : 0,
+                    regKey.SetValue("RadioResumeVisualAlert", checkBoxResumeVisualAlert.Checked ? "1" : "0",
                                     RegistryValueKind.String);
-                    regKey.SetValue("RadioResumeAudioAlert", checkBoxResumeAudioAlert.Checked ? 1 : 0,
+                    regKey.SetValue("RadioResumeAudioAlert", checkBoxResumeAudioAlert.Checked ? "1" : "0",
                                     RegistryValueKind.String);
                     regKey.SetValue("BreakResumeWaveFile", comboBoxResumeSound.SelectedItem.ToString(),
                                     RegistryValueKind.String);
@@ -155,6 +155,7 @@ namespace PelsaZa.Custom_Panel
                     if (regKey == null)
                     {
                         m_logger.Error("Key not found");
+                        m_IsLoading = false;
                         return;
                     }
                     Object oBreakReminder = null;
@@ -372,12 +373,22 @@ namespace PelsaZa.Custom_Panel
         {
             string filePath = OpenWaveFileDialog();
             if (filePath == null) return;
-            if (CheckFileExist(audioBreakWavFiles, filePath) == false)
+            if (CheckFileExist(audioResumeWavFiles, filePath) == false)
             {
+                if (audioResumeWavFiles.Contains(filePath) == true)
+                {
+                    comboBoxResumeSound.SelectedItem = filePath;
+                    return;
+                }
+
                 audioResumeWavFiles.Add(filePath);
                 comboBoxResumeSound.DataSource = null;
                 comboBoxResumeSound.DataSource = audioResumeWavFiles;
                 comboBoxResumeSound.SelectedIndex = audioResumeWavFiles.Count - 1;
+            }
+            else
+            {
+                comboBoxResumeSound.SelectedItem = Path.GetFileName(filePath);
             }
         }
 
@@ -441,13 +452,13 @@ namespace PelsaZa.Custom_Panel
 
         /// <summary>
         /// Returns the chosen full path, or null on cancel. The dialog opens at the root of the
-        /// system drive, for example "C:\".
+        /// %SystemRoot% drive, for example "C:\".
         /// </summary>
         public string OpenWaveFileDialog()
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = ApplicationResources.wav_File_Format;
-            openFileDialog.InitialDirectory = Path.GetPathRoot(Environment.SystemDirectory);
+            openFileDialog.InitialDirectory = Path.GetPathRoot(GetWindowsFolderPath());
             openFileDialog.Title = ApplicationResources.msg_Select_Wav_File;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
