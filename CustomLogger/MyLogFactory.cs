@@ -10,16 +10,12 @@ namespace CustomLogger
     /// </summary>
     public class MyLogFactory
     {
-        private readonly LoggerType m_LoggerType;
-
-        private MyLogFactory(LoggerType loggerType)
-        {
-            m_LoggerType = loggerType;
-        }
-
+        /// <summary>
+        /// CSV_File is the only kind, so the factory keeps nothing of it.
+        /// </summary>
         public static MyLogFactory GetInstance(LoggerType loggerType)
         {
-            return new MyLogFactory(loggerType);
+            return new MyLogFactory();
         }
 
         public ILogger GetLogger(Assembly assembly, Type type)
