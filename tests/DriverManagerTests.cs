@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using BrisaTia;
 using Xunit;
 
@@ -29,6 +30,7 @@ namespace Tests
 
         private static void Cleanup()
         {
+            File.Delete(Environment.GetEnvironmentVariable("DEVCON_NODES"));
             foreach (string store in new[] { "/DriverStore/FileRepository/evomouse5.inf_stub", "/DRVStore/zalrevia-tests" })
                 if (Directory.Exists(store)) Directory.Delete(store, true);
             foreach (string store in new[] { "/DriverStore/FileRepository", "/DriverStore", "/DRVStore" })
@@ -78,6 +80,10 @@ namespace Tests
         {
             Assert.Equal(3, DriverManager.RunProcess("/bin/sh", "-c \"exit 3\"", true));
             Assert.Equal(-1, DriverManager.RunProcess("/bin/sh", "-c \"exit 3\"", false));
+            // More output than a pipe holds.
+            var chatty = Task.Run(() => DriverManager.RunProcess("/bin/sh", "-c \"head -c 200000 /dev/zero; exit 4\"", true));
+            Assert.True(chatty.Wait(10000));
+            Assert.Equal(4, chatty.Result);
         }
 
         [Fact]

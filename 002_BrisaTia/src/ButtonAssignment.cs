@@ -163,10 +163,10 @@ namespace BrisaTia
             Constants.ButtonKeyLaunchRegkeys.CopyTo(allKeys, Constants.ButtonFunctionRegkeys.Length + Constants.ButtonKeyStrokeRegkeys.Length);
 
             // Open registry key in the Zalrevia CPL / Systray tree
-            RegistryKey cuProductVersion = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion);
+            using (RegistryKey cuProductVersion = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Rentador\Rentador Mouse Manager\" + productVersion))
 
             // Open registry key in the ZalreviaMouseExec tree
-            RegistryKey cuMouse = Registry.CurrentUser.OpenSubKey(@"Control Panel\Mouse", true);
+            using (RegistryKey cuMouse = Registry.CurrentUser.OpenSubKey(@"Control Panel\Mouse", true))
 
             // Nothing is copied unless both trees exist.
             if (cuProductVersion != null && cuMouse != null)
@@ -352,7 +352,7 @@ namespace BrisaTia
             // the copy.
             foreach (string valueName in sourceKey.GetValueNames())
             {
-                object objValue = sourceKey.GetValue(valueName);
+                object objValue = sourceKey.GetValue(valueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
                 RegistryValueKind valKind = sourceKey.GetValueKind(valueName);
                 destinationKey.SetValue(valueName, objValue, valKind);
             }
@@ -364,6 +364,8 @@ namespace BrisaTia
                 RegistryKey sourceSubKey = sourceKey.OpenSubKey(sourceSubKeyName);
                 RegistryKey destSubKey = destinationKey.CreateSubKey(sourceSubKeyName);
                 RecursiveCopyKey(sourceSubKey, destSubKey);
+                sourceSubKey.Close();
+                destSubKey.Close();
             }
         }
 

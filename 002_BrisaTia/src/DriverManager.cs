@@ -66,11 +66,12 @@ namespace BrisaTia
             process.StartInfo.Arguments = arguments;
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = true;
-            // Output is redirected but never read, so a tool that writes a lot of output could
-            // fill the pipe and stall the wait.
+            // Output is redirected and read off as it comes, so a tool that writes a lot of output
+            // can't fill the pipe and stall the wait.
             process.StartInfo.RedirectStandardOutput = true;
 
             process.Start();
+            process.BeginOutputReadLine();
 
             if(waitForExit)
             {
@@ -117,8 +118,9 @@ namespace BrisaTia
             infFilePath = "\"" + infFilePath + "\"";
             string switches = "install " + infFilePath + " \"" + hardwareID + "\"";
 
-            // Success here means exit code 1 only; any other code, including 0, returns false.
-            return RunProcess(devconPath, switches, true) == 1;
+            // Success is exit code 0, or 1 when a restart is needed; any other code returns false.
+            int exitCode = RunProcess(devconPath, switches, true);
+            return exitCode == 0 || exitCode == 1;
         }
 
         // devcon: remove device node on Windows Device Manager
@@ -126,7 +128,8 @@ namespace BrisaTia
         {
             string switches = "remove \"" + hardwareID + "\"";
 
-            return RunProcess(devconPath, switches, true) == 1;
+            int exitCode = RunProcess(devconPath, switches, true);
+            return exitCode == 0 || exitCode == 1;
         }
 
         public static string[] GetInstalledDriverFiles() // Used by Uninstaller

@@ -356,6 +356,7 @@ namespace BrisaTia
             }
         
             object regValue = regKey.GetValue(optionName);
+            regKey.Close();
 
             if (regValue == null)
             {
@@ -381,6 +382,7 @@ namespace BrisaTia
             if (regKey != null)
             {
                 regKey.SetValue(optionName, value);
+                regKey.Close();
             }
         }
 
@@ -399,13 +401,16 @@ namespace BrisaTia
             {
                 // The App subkey for the application is created on demand, unlike the model tree.
                 string regKeyPath = @"App\" + forApplication;
+                RegistryKey mouseKey = regKey;
                 regKey = regKey.CreateSubKey(regKeyPath);
+                mouseKey.Close();
             }
 
             // Write regkey
             if(regKey != null)
             {
                 regKey.SetValue(optionName, value);
+                regKey.Close();
             }
         }
 
@@ -419,7 +424,8 @@ namespace BrisaTia
                 return new string[0];
             }
 
-            return regKey.GetSubKeyNames();            
+            using (regKey)
+                return regKey.GetSubKeyNames();
         }
 
         public static void DeleteAllSpecificApplications(int productVersion)
@@ -440,7 +446,8 @@ namespace BrisaTia
             if (regKey != null)
             {
                 // Throws if the application subkey does not exist.
-                regKey.DeleteSubKeyTree(applicationName);
+                using (regKey)
+                    regKey.DeleteSubKeyTree(applicationName);
             }
         }
 
@@ -454,6 +461,7 @@ namespace BrisaTia
             }
 
             object fullPath = regKey.GetValue("AppFullPath");
+            regKey.Close();
             if (fullPath == null)
             {
                 return string.Empty;
