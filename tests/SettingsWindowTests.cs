@@ -204,6 +204,53 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayClickedAgainStopsTheSound()
+        {
+            // 30 s of silence, played into a pipe that stands in for the sound card's file and is
+            // drained only after the second click.
+            int size = 30 * 16000;
+            byte[] wav = new byte[44 + size];
+            Array.Copy(File.ReadAllBytes(Path.Combine(Sounds, "chimes.wav")), wav, 44);
+            BitConverter.GetBytes(36 + size).CopyTo(wav, 4);
+            BitConverter.GetBytes(size).CopyTo(wav, 40);
+            string longSound = Path.Combine(Sounds, "long.wav");
+            File.WriteAllBytes(longSound, wav);
+            File.Delete(SoundFile);
+            Process.Start("mkfifo", SoundFile).WaitForExit();
+            long played = 0;
+            var playing = new System.Threading.ManualResetEvent(false);
+            var drain = new System.Threading.ManualResetEvent(false);
+            new System.Threading.Thread(() =>
+            {
+                var buffer = new byte[4096];
+                using (var card = new FileStream(SoundFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    for (int read = 0; (read = card.Read(buffer, 0, buffer.Length)) > 0; )
+                    {
+                        System.Threading.Interlocked.Add(ref played, read);
+                        playing.Set();
+                        drain.WaitOne();
+                    }
+            }) { IsBackground = true }.Start();
+            using (var mouse = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(MouseKey))
+            {
+                mouse.SetValue("CheckBreakReminder", "1");
+                mouse.SetValue("BreakAudioWaveFile", longSound);
+            }
+            Open();
+            Button play = Get<Button>("buttonPlayBreak");
+
+            play.PerformClick();
+            Assert.True(playing.WaitOne(5000));
+            play.PerformClick();
+            var image = play.Image;
+            drain.Set();
+            WaitFor(() => play.Image != image);
+            System.Threading.Thread.Sleep(200);
+            Assert.True(System.Threading.Interlocked.Read(ref played) < size / 2);
+            File.Delete(SoundFile);
+        }
+
+        [Fact]
         public void ApplySavesTheValuesAndTellsTheManager()
         {
             Process manager = Stubs.StartWindow(Constants.MOUSE_MANAGER_WIN_TITLE);

@@ -468,14 +468,16 @@ namespace PelsaZa.Custom_Panel
         }
 
         /// <summary>
-        /// The button toggles. A click while m_PlayState.isPlaying is set only clears the flag and
-        /// starts nothing.
+        /// The button toggles. A click while m_PlayState.isPlaying is set stops the sound, shows
+        /// the play image again and starts nothing.
         /// </summary>
         private void PlayWavFile(string soundFile, object sender)
         {
             if (m_PlayState.isPlaying == true)
             {
                 m_PlayState.isPlaying = false;
+                m_SoundPlayer.Stop();
+                ((Button) sender).Image = Resources.play;
                 return;
             }
             m_PlayState.isPlaying = true;
@@ -493,12 +495,19 @@ namespace PelsaZa.Custom_Panel
 
         /// <summary>
         /// Runs off the UI thread. PlaySync blocks this worker until the sound ends, which keeps
-        /// the UI responsive.
+        /// the UI responsive. A file that can't be played is logged.
         /// </summary>
         private void PlayFileAsync(PlayState playState)
         {
-            m_SoundPlayer.SoundLocation = playState.soundFileName;
-            m_SoundPlayer.PlaySync();
+            try
+            {
+                m_SoundPlayer.SoundLocation = playState.soundFileName;
+                m_SoundPlayer.PlaySync();
+            }
+            catch (Exception ex)
+            {
+                m_logger.Error(ex.Message);
+            }
             playState.isPlaying = false;
         }
 
