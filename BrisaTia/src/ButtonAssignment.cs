@@ -323,25 +323,25 @@ namespace BrisaTia
         /// </summary>
         public static void AddSpecificApplicationFullpath(string applicationName, string fullPath)
         {
-            foreach (int productIndex in Constants.ZalreviaMouseButtonsDefaultBindings.Keys) // iterate through all products
+            foreach (int productVersion in Constants.ZalreviaMouseButtonsDefaultBindings.Keys) // iterate through all products
             {
-                RegistryUtils.SetSpecificApplicationFullPath(productIndex, applicationName, fullPath);
+                RegistryUtils.SetSpecificApplicationFullPath(productVersion, applicationName, fullPath);
             }
         }
 
         static public void DeleteSpecificApplication(string applicationName)
         {
-            foreach (int productIndex in Constants.ZalreviaMouseButtonsDefaultBindings.Keys)
+            foreach (int productVersion in Constants.ZalreviaMouseButtonsDefaultBindings.Keys)
             {
-                RegistryUtils.DeleteSpecificApplication(productIndex, applicationName);
+                RegistryUtils.DeleteSpecificApplication(productVersion, applicationName);
             }
         }
 
         static public void DeleteAllSpecificApplications()
         {
-            foreach (int productIndex in Constants.ZalreviaMouseButtonsDefaultBindings.Keys)
+            foreach (int productVersion in Constants.ZalreviaMouseButtonsDefaultBindings.Keys)
             {
-                RegistryUtils.DeleteAllSpecificApplications(productIndex);
+                RegistryUtils.DeleteAllSpecificApplications(productVersion);
             }
         }
 

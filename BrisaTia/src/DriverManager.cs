@@ -32,16 +32,16 @@ namespace BrisaTia
             try
             {
                 // Close the ZalreviaMouseExec windows, then the window titled "Rentador Mouse Manager v5.61"
-                Process[] procs32 = Process.GetProcessesByName(Constants.ZALREVIA_EXE_PROCESS_NAME);
+                Process[] execProcesses = Process.GetProcessesByName(Constants.ZALREVIA_EXE_PROCESS_NAME);
                 
                 int i=1;
-                foreach(Process proc in procs32)
+                foreach(Process proc in execProcesses)
                 {
                    // Window titles are the prefix plus a running number from 1, one for each
                    // process found, e.g. "Rentador1", "Rentador2".
-                   string str32 = @Constants.EME_PUBLIC_MAIN_WINDOW_NAME_PREFIX + i.ToString();
+                   string windowTitle = Constants.EME_PUBLIC_MAIN_WINDOW_NAME_PREFIX + i.ToString();
                    
-                   SendMessage(FindWindow(null, str32), WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
+                   SendMessage(FindWindow(null, windowTitle), WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                    i++;                    
                 }
 
@@ -104,9 +104,8 @@ namespace BrisaTia
         // DPInst: Uninstall driver
         public static int UninstallDriver(string dpinstPath, string infFilePath)
         {           
-            string switches = "";
             infFilePath = "\"" + infFilePath + "\"";
-            switches = "/q /u ";
+            string switches = "/q /u ";
             switches = switches + infFilePath + " /d";                              
 
             return RunProcess(dpinstPath, switches, true);

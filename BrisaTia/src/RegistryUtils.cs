@@ -275,8 +275,8 @@ namespace BrisaTia
                 {
                     if (regkey != null)
                     {
-                        var versionString = regkey.GetValue("ProductCode");
-                        return (versionString == null ? string.Empty : versionString.ToString());
+                        var productCode = regkey.GetValue("ProductCode");
+                        return (productCode == null ? string.Empty : productCode.ToString());
                     }
                 }
             }
