@@ -158,72 +158,71 @@ namespace PelsaZa.Custom_Panel
                         m_IsLoading = false;
                         return;
                     }
-                    Object oBreakReminder = null;
-                    oBreakReminder = regKey.GetValue("CheckBreakReminder");
-                    if (oBreakReminder != null)
+                    Object regValue = regKey.GetValue("CheckBreakReminder");
+                    if (regValue != null)
                     {
-                        checkBoxBreakReminder.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxBreakReminder.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("EditBreakTime");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("EditBreakTime");
+                    if (regValue != null)
                     {
-                        textBoxBreakMinutes.Text = oBreakReminder.ToString();
+                        textBoxBreakMinutes.Text = regValue.ToString();
                     }
-                    oBreakReminder = regKey.GetValue("RadioBreakVisualAlert");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("RadioBreakVisualAlert");
+                    if (regValue != null)
                     {
-                        checkBoxBreakVisualAlert.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxBreakVisualAlert.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("RadioBreakAudioAlert");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("RadioBreakAudioAlert");
+                    if (regValue != null)
                     {
-                        checkBoxBreakAudioAlert.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxBreakAudioAlert.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("BreakAudioWaveFile");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("BreakAudioWaveFile");
+                    if (regValue != null)
                     {
                         // A saved sound that isn't in the list, such as a browsed full path, is
                         // appended so it can be selected. DataSource is cleared first because
                         // assigning the same List instance again won't make the combo re-read it.
-                        if (!audioBreakWavFiles.Contains(oBreakReminder.ToString()))
+                        if (!audioBreakWavFiles.Contains(regValue.ToString()))
                         {
-                            audioBreakWavFiles.Add(oBreakReminder.ToString());
+                            audioBreakWavFiles.Add(regValue.ToString());
                             comboBoxBreakSound.DataSource = null;
                             comboBoxBreakSound.DataSource = audioBreakWavFiles;
                         }
-                        comboBoxBreakSound.SelectedItem = oBreakReminder.ToString();
+                        comboBoxBreakSound.SelectedItem = regValue.ToString();
                     }
 
-                    oBreakReminder = regKey.GetValue("CheckResumeReminder");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("CheckResumeReminder");
+                    if (regValue != null)
                     {
-                        checkBoxResumeReminder.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxResumeReminder.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("EditResumeTime");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("EditResumeTime");
+                    if (regValue != null)
                     {
-                        textBoxResumeMinutes.Text = oBreakReminder.ToString();
+                        textBoxResumeMinutes.Text = regValue.ToString();
                     }
-                    oBreakReminder = regKey.GetValue("RadioResumeVisualAlert");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("RadioResumeVisualAlert");
+                    if (regValue != null)
                     {
-                        checkBoxResumeVisualAlert.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxResumeVisualAlert.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("RadioResumeAudioAlert");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("RadioResumeAudioAlert");
+                    if (regValue != null)
                     {
-                        checkBoxResumeAudioAlert.Checked = Convert.ToInt32(oBreakReminder) > 0 ? true : false;
+                        checkBoxResumeAudioAlert.Checked = Convert.ToInt32(regValue) > 0 ? true : false;
                     }
-                    oBreakReminder = regKey.GetValue("BreakResumeWaveFile");
-                    if (oBreakReminder != null)
+                    regValue = regKey.GetValue("BreakResumeWaveFile");
+                    if (regValue != null)
                     {
-                        if (!audioResumeWavFiles.Contains(oBreakReminder.ToString()))
+                        if (!audioResumeWavFiles.Contains(regValue.ToString()))
                         {
-                            audioResumeWavFiles.Add(oBreakReminder.ToString());
+                            audioResumeWavFiles.Add(regValue.ToString());
                             comboBoxResumeSound.DataSource = null;
                             comboBoxResumeSound.DataSource = audioResumeWavFiles;
                         }
-                        comboBoxResumeSound.SelectedItem = oBreakReminder.ToString();
+                        comboBoxResumeSound.SelectedItem = regValue.ToString();
                     }
                 }
             }
@@ -489,8 +488,8 @@ namespace PelsaZa.Custom_Panel
             m_PlayState.soundFileName = windowsFolderPath;
             m_PlayState.stateInfo = sender;
             // Delegate BeginInvoke runs PlayFileAsync on a thread-pool thread.
-            // soundPlayer_LoadCompleted then runs on that thread once playback returns.
-            m_dlgAsyncFilePlay.BeginInvoke(m_PlayState, new AsyncCallback(soundPlayer_LoadCompleted), m_PlayState);
+            // PlayFileAsyncCompleted then runs on that thread once playback returns.
+            m_dlgAsyncFilePlay.BeginInvoke(m_PlayState, new AsyncCallback(PlayFileAsyncCompleted), m_PlayState);
         }
 
         /// <summary>
@@ -516,7 +515,7 @@ namespace PelsaZa.Custom_Panel
         /// UI thread. Exceptions are discarded, for example when the control has been disposed
         /// before playback finished.
         /// </summary>
-        private void soundPlayer_LoadCompleted(IAsyncResult objState)
+        private void PlayFileAsyncCompleted(IAsyncResult objState)
         {
             try
             {
@@ -527,11 +526,10 @@ namespace PelsaZa.Custom_Panel
             }
         }
 
-        private void PlayCompleteChangeImage(PlayState objState)
+        private void PlayCompleteChangeImage(PlayState playState)
         {
             // stateInfo holds the Play button that started playback, so only that button's image
             // is reset.
-            var playState = objState as PlayState;
             if (playState != null)
                 ((Button) (playState.stateInfo)).Image = Resources.play;
         }
